@@ -1,0 +1,126 @@
+namespace RapidDownloader.FileDownloaders.Hosts
+{
+using System;
+using System.Text.RegularExpressions;
+using RapidDownloader;
+using RapidDownloader.FileDownloaders;
+
+internal class HotfileCome : BaseFileShareDownloader
+{
+    public HotfileCome()
+    {
+        base.HostName = "hotfile.com";
+    }
+
+    public HotfileCome(string fileUrl) : this()
+    {
+        base.FileUrl = fileUrl;
+        string[] parts = fileUrl.Split(new char[] { '/' });
+        if ((parts.Length > 4) && (parts[3] == "dl"))
+        {
+            this.HotfileId = parts[4];
+            this.HotfileKey = parts[5];
+        }
+        base.UseCaptcha = true;
+    }
+
+    protected override void GetDownloadTicket()
+    {
+        MatchCollection mcollection;
+        base.NotifyUpdate(RapidDownloader.FileDownloaders.DownloadStatus.Checking);
+        string html = base.Browser.GetPage(base.FileUrl);
+        // On the limit page, the wait comes from the second timerend match, in milliseconds
+        // divided by 1000. It is 300 seconds when fewer than two matches exist. The method then
+        // returns in Waiting status without posting.
+        if (html.IndexOf("You reached your hourly traffic limit.") > 0)
+        {
+            mcollection = Regex.Matches(html, @"timerend=d.getTime\(\)\+(\d+);");
+            base.WaitSeconds = 300L;
+            if (mcollection.Count > 1)
+            {
+                base.WaitSeconds = long.Parse(mcollection[1].Groups[1].Value) / 1000L;
+            }
+            if (base.WaitSeconds > 0L)
+            {
+                base.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Waiting;
+                base.NotifyUpdate("You reached your hourly traffic limit. Please wait for " + (base.WaitSeconds / 60.0).ToString("#####.##") + " minutes.");
+                return;
+            }
+        }
+        System.Collections.Hashtable formValues = HttpHelper.ParseHiddenHtmlFields(html);
+        // The hidden "wait" field is in seconds. After waiting, every hidden field is posted back,
+        // and the trailing '&' is removed below.
+        if (formValues["wait"] != null)
+        {
+            base.WaitSeconds = long.Parse((string) formValues["wait"]);
+            this.WaitAndShow((int) base.WaitSeconds);
+            string hotfilePostData = "";
+            foreach (object key in formValues.Keys)
+            {
+                hotfilePostData = hotfilePostData + key + "=" + ((string) formValues[key]) + "&";
+            }
+            hotfilePostData = hotfilePostData.Substring(0, hotfilePostData.Length - 1);
+            html = base.Browser.PostPage(base.FileUrl, hotfilePostData);
+            string recapchaUrl = base.ParseRegExp(html, "(http://api.recaptcha.net/noscript\\?k=.*?)\"", 1);
+            bool captchaEntered = false;
+            if (!string.IsNullOrEmpty(recapchaUrl))
+            {
+                html = base.Browser.GetPage(recapchaUrl);
+                string captchaImgUrl = base.ParseRegExp(html, "(image\\?c=.*)\"", 1);
+                base.CaptchaImageUrl = "http://www.google.com/recaptcha/api/" + captchaImgUrl;
+                string captchaCode = base.GetCaptchaText();
+                formValues = HttpHelper.ParseHiddenHtmlFields(html);
+                // Spaces in the typed captcha become '+', as form encoding requires.
+                string recapchaPostData = "action=checkcaptcha&recaptcha_challenge_field=" + formValues["recaptcha_challenge_field"] + "&recaptcha_response_field=" + captchaCode.Replace(' ', '+');
+                html = base.Browser.PostPage(base.FileUrl, recapchaPostData);
+                captchaEntered = true;
+            }
+            // The link must end with base.FileName, which GetFileInfo sets from the API reply.
+            Regex re = new Regex("http://hotfile.com/get/.*?/" + base.FileName);
+            Match m = re.Match(html);
+            if (m.Success)
+            {
+                base.VerifiedFileUrl = m.Value;
+                base.WaitSeconds = 5L;
+                this.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.WaitingToken;
+                base.NotifyUpdate("Wait for " + base.WaitSeconds + "seconds");
+            }
+            else if (captchaEntered)
+            {
+                // A captcha was sent but no link came back, so the whole flow repeats until a link
+                // appears.
+                this.GetDownloadTicket();
+            }
+            else
+            {
+                this.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Disabled;
+            }
+            base.NotifyUpdate();
+        }
+    }
+
+    protected override void GetFileInfo()
+    {
+        // The reply is comma-separated in the order of "fields": [1] status, [2] name, [3] size.
+        // Status "0" means not found. 0x4e20 is a 20000 ms timeout.
+        string formData = "action=checklinks&keys=" + this.HotfileKey + "&ids=" + this.HotfileId + "&fields=id,status,name,size,md5,sha1";
+        string response = HttpHelper.PostData("http://api.hotfile.com", formData, 0x4e20);
+        string[] responseParams = response.Split(new char[] { ',' });
+        if (responseParams[1] != "0")
+        {
+            this._fileSize = long.Parse(responseParams[3]);
+            base.FileName = responseParams[2];
+            this.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Verified;
+        }
+        else
+        {
+            this.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.NotFound;
+        }
+        base.NotifyUpdate("file is " + this.DownloadStatus);
+    }
+
+    public string HotfileId { get; set; }
+
+    public string HotfileKey { get; set; }
+}
+}

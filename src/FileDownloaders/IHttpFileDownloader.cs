@@ -51,6 +51,8 @@ namespace RapidDownloader.FileDownloaders
         PluginDefect = 10,
         Failed = 11,
         NotFound = 12,
+        Init = New,
+        RequestPause = Pause,
     }
 
     public class DownloaderException : System.Exception

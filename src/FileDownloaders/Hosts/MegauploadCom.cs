@@ -52,6 +52,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
                         {
                             Thread.Sleep(5000);
                             this.GetDownloadTicket();
+                            return;
                         }
                     }
                 }
@@ -62,6 +63,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
                     this.WaitAndShow(5);
                     base.NotifyUpdate("Captcha not entered by the user. Wait for the 5 seconds");
                     this.GetDownloadTicket();
+                    return;
                 }
             }
             if (html.IndexOf(" id=\"downloadlink\"") > 0)

@@ -160,8 +160,8 @@ namespace RapidDownloader.GUI.Models
             }
             else
             {
-                // This collection wraps this item, so Add appends straight to its subitems.
-                ListViewSubItemCollection lvsc = new ListViewSubItemCollection(this);
+                // This item's own collection, so Add appends straight to its subitems.
+                ListViewSubItemCollection lvsc = this.SubItems;
                 lvsc.Add(new ListViewItem.ListViewSubItem(this, columnValues[1])); //status
                 lvsc.Add(new ListViewItem.ListViewSubItem(this, columnValues[2])); // size
                 lvsc.Add(new ListViewItem.ListViewSubItem(this, columnValues[3])); // progress

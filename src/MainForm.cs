@@ -171,9 +171,9 @@ namespace RapidDownloader {
             FileListViewItem listViewItem = this.lstFileList.SelectedItems[0] as FileListViewItem;
 
             // Ready and Verified items can already be scheduled. Any other state is moved to
-            // Waiting first.
+            // Init first, so the file is checked again before it starts.
             if (listViewItem.DownloadFile.DownloadStatus != DownloadStatus.Ready && listViewItem.DownloadFile.DownloadStatus != DownloadStatus.Verified)
-                listViewItem.FileDownloader.DownloadStatus = listViewItem.DownloadFile.DownloadStatus = DownloadStatus.Waiting;
+                listViewItem.FileDownloader.DownloadStatus = listViewItem.DownloadFile.DownloadStatus = DownloadStatus.Init;
 
             // Turns on downloading for the whole queue, not only this item. The file then starts
             // on a later tick, subject to the limits.

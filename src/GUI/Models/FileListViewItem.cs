@@ -327,8 +327,8 @@ namespace RapidDownloader.GUI.Models
             _downlodFile.FileName = FileDownloader.FileName;
             if (_waitingGraphDataQueue != null) _waitingGraphDataQueue.Enqueue(FileDownloader.Speed); // collect current speed data point
 
-            //if failed or done mark for being in-active.
-            if (status == DownloadStatus.Done || status == DownloadStatus.Failed || status == DownloadStatus.PluginDefect || status == DownloadStatus.NotFound)
+            //if failed, done or paused mark for being in-active.
+            if (status == DownloadStatus.Done || status == DownloadStatus.Failed || status == DownloadStatus.PluginDefect || status == DownloadStatus.NotFound || status == DownloadStatus.Pause)
             {
                 this.DownloadInProcess = false; //file is no more active 
             }

@@ -20,6 +20,8 @@ namespace RapidDownloader.Tests
         public readonly FileHostServer Server;
         public readonly string Folder;
         public readonly byte[] Sample = new byte[150000];
+        /// <summary>A file that takes some seconds to transfer, so a download can be caught running.</summary>
+        public const long LargeSize = 150000000;
 
         public FileHostsFixture()
         {
@@ -28,6 +30,8 @@ namespace RapidDownloader.Tests
             new Random(7).NextBytes(Sample);
             File.WriteAllBytes(Path.Combine(Folder, "sample.bin"), Sample);
             File.WriteAllBytes(Path.Combine(Folder, "second.bin"), Sample);
+            using (var large = File.Create(Path.Combine(Folder, "large.bin")))
+                large.SetLength(LargeSize);
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;

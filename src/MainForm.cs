@@ -492,7 +492,7 @@ namespace RapidDownloader {
         }
 
         private void tblMoveLastBtn_Click(object sender, EventArgs e) {
-            this.lstFileList.MoveFileSelection(this.lstFileList.Items.Count - 1);
+            this.lstFileList.MoveFileSelection(this.lstFileList.Items.Count - this.lstFileList.SelectedItems.Count);
         }
 
         private void tblPlayButton_Click(object sender, EventArgs e) {

@@ -109,6 +109,7 @@ namespace RapidDownloader.Tests
             AddChecked(Http("sample.bin"), Http("missing.bin"), Http("second.bin"));
             RowMenu("Disable", 2);
             Assert.Equal(DownloadStatus.Disabled, Row(2).DownloadFile.DownloadStatus);
+            RowMenu("Pause", 0);
             RowMenu("Download", 0);
             Assert.True(WaitFor(0, DownloadStatus.Done));
             Ui.WaitFor(() => false, 2500);

@@ -164,13 +164,16 @@ namespace FileHosts
 
         private string NewToken(string file)
         {
-            string token;
-            lock (_tickets)
-            {
-                token = _random.Next(0x10000000, int.MaxValue).ToString("x8");
-                _tickets[token] = file;
-            }
+            string token = Random(0x10000000, int.MaxValue).ToString("x8");
+            NewTicket(token, file);
             return token;
+        }
+
+        /// <summary>Random is not thread-safe and requests are answered on several threads.</summary>
+        private int Random(int min, int max)
+        {
+            lock (_random)
+                return _random.Next(min, max);
         }
 
         private string TicketFile(string token)
@@ -185,8 +188,8 @@ namespace FileHosts
             const string letters = "abcdefghkmnpqrstuvwxyz";
             lock (_captchas)
             {
-                string key = _random.Next(0x10000000, int.MaxValue).ToString("x8");
-                _captchas[key] = new string(Enumerable.Range(0, 5).Select(i => letters[_random.Next(letters.Length)]).ToArray());
+                string key = Random(0x10000000, int.MaxValue).ToString("x8");
+                _captchas[key] = new string(Enumerable.Range(0, 5).Select(i => letters[Random(0, letters.Length)]).ToArray());
                 return key;
             }
         }
@@ -462,7 +465,7 @@ namespace FileHosts
             {
                 g.Clear(Color.White);
                 for (int i = 0; i < 8; i++)
-                    g.DrawLine(Pens.LightGray, _random.Next(180), 0, _random.Next(180), 50);
+                    g.DrawLine(Pens.LightGray, Random(0, 180), 0, Random(0, 180), 50);
                 g.DrawString(word, font, Brushes.Black, 10, 6);
                 bitmap.Save(stream, ImageFormat.Png);
                 r.Context.Response.ContentType = "image/png";

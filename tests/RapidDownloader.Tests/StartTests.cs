@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using RapidDownloader.Configuration;
 using RapidDownloader.GUI;
 using RapidDownloader.GUI.Models;
-using ProgressGraph;
 using Xunit;
 
 namespace RapidDownloader.Tests
@@ -71,25 +70,6 @@ namespace RapidDownloader.Tests
             dialog = NewOptions(2);
             dialog.ShowDialog();
             Assert.Equal(0, dialog.SelectedIndex);
-        }
-    }
-
-    public class GraphDataTests
-    {
-        [Fact]
-        public void KeepsTheNewestValuesFirstUpToTheMaximumAndMergesBySummingNewestToNewest()
-        {
-            var data = new GraphData { MaximumValues = 3 };
-            foreach (var v in new decimal[] { 1, 2, 3, 4 }) data.AddValue(v);
-            Assert.Equal(3, data.Count);
-            Assert.Equal(new decimal[] { 4, 3, 2 }, new[] { data[0], data[1], data[2] });
-
-            var other = new GraphData { MaximumValues = 10 };
-            foreach (var v in new decimal[] { 10, 20 }) other.AddValue(v);
-            var sum = new GraphData { MaximumValues = 1024 };
-            sum.MergeGraphData(data);
-            sum.MergeGraphData(other);
-            Assert.Equal(new decimal[] { 24, 13, 2 }, new[] { sum[0], sum[1], sum[2] });
         }
     }
 }

@@ -290,9 +290,8 @@ namespace FileHosts
                 string file = TicketFile(r.Path.Split('/')[2]);
                 if (file != null) SendFile(r, file); else NotFound(r);
             }
-            else if (r.Path == "/" && FindFile(r["d"]) != null)
+            else if (r.Path == "/" && FindFile(r["d"]) is string file)
             {
-                string file = FindFile(r["d"]);
                 if (r.Context.Request.HttpMethod != "POST")
                     Send(r, MegauploadCaptchaPage(file));
                 else if (TicketFile(r["megavar"]) == file && CheckCaptcha(r["captchacode"], r["captcha"]))
@@ -317,9 +316,8 @@ namespace FileHosts
                 string file = TicketFile(parts[3]);
                 if (file != null) SendFile(r, file); else NotFound(r);
             }
-            else if (parts.Length > 4 && parts[1] == "dl" && FindFile(parts[2]) != null && Key(parts[2]) == parts[3])
+            else if (parts.Length > 4 && parts[1] == "dl" && FindFile(parts[2]) is string file && Key(parts[2]) == parts[3])
             {
-                string file = FindFile(parts[2]);
                 if (r.Context.Request.HttpMethod != "POST")
                     Send(r, "<html><body><form style=\"margin:0;\" action=\"\" method=post name=f>\n" +
                         "<input type=hidden name=action value=capt>\n<input type=hidden name=tm value=" + DateTime.Now.Ticks + ">\n" +

@@ -345,13 +345,14 @@ namespace FileHosts
         private void FourShared(Request r)
         {
             string[] parts = r.Path.Split('/');
-            string file = parts.Length > 2 ? FindFile(parts[2]) : null;
             if (r.Host.StartsWith("dc") && parts.Length > 3 && parts[1] == "download")
             {
-                file = TicketFile(parts[2]);
-                if (file != null) SendFile(r, file); else NotFound(r);
+                string ticketFile = TicketFile(parts[2]);
+                if (ticketFile != null) SendFile(r, ticketFile); else NotFound(r);
+                return;
             }
-            else if (file == null)
+            string file = parts.Length > 2 ? FindFile(parts[2]) : null;
+            if (file == null)
                 Send(r, "<html><body>The file link that you requested is not valid.</body></html>");
             else if (parts[1] == "file")
                 Send(r, "<html><head><meta name=\"title\" content=\"" + Name(file) + "\"></head><body>\n" +

@@ -355,9 +355,12 @@ namespace FileHosts
             if (file == null)
                 Send(r, "<html><body>The file link that you requested is not valid.</body></html>");
             else if (parts[1] == "file")
+            {
+                string size = SizeText(file);
                 Send(r, "<html><head><meta name=\"title\" content=\"" + Name(file) + "\"></head><body>\n" +
-                    "<h1><span id=\"fileNameTextSpan\">" + Name(file) + "</span></h1>\n<div><span title=\"Size: " + SizeText(file) + "\">" + SizeText(file) + "</span></div>\n" +
+                    "<h1><span id=\"fileNameTextSpan\">" + Name(file) + "</span></h1>\n<div><span title=\"Size: " + size + "\">" + size + "</span></div>\n" +
                     "<a href=\"http://www.4shared.com/get/" + parts[2] + "/" + parts[3] + "\" class=\"dbtn\" tabindex=\"1\">Download</a>\n</body></html>");
+            }
             else if (parts[1] == "get")
                 Send(r, "<html><body><script>var c = " + _waitSeconds + ";</script>\n<div class=\"xxl\" id='divDLStart'>\n<a href='http://dc122.4shared.com/download/" +
                     NewToken(file) + "/" + Uri.EscapeDataString(Name(file)) + "?tsid=20110401-123456-abcdef12'>Download file now</a></div></body></html>");

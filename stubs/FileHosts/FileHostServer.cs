@@ -435,12 +435,13 @@ namespace FileHosts
 
         private void Youtube(Request r)
         {
-            string file = FindFile(r["v"] ?? r["id"]);
             if (r.Path == "/videoplayback")
             {
-                if (file != null && TicketFile(r["signature"]) == file) SendFile(r, file); else NotFound(r);
+                string ticketFile = TicketFile(r["signature"]);
+                if (ticketFile != null && Id(Name(ticketFile)) == (r["v"] ?? r["id"])) SendFile(r, ticketFile); else NotFound(r);
                 return;
             }
+            string file = FindFile(r["v"] ?? r["id"]);
             if (file == null)
             {
                 Send(r, "<html><head><title>YouTube - Broadcast Yourself.</title></head><body>This video has been removed.</body></html>");

@@ -392,9 +392,9 @@ namespace FileHosts
                 return;
             }
             Match id = Regex.Match(r.Path, "^/file/([^/]+)");
-            string found = id.Success ? FindFile(id.Groups[1].Value) : null;
+            string passed = id.Success ? TicketFile("fileserve:" + id.Groups[1].Value) : null;
+            string found = passed ?? (id.Success ? FindFile(id.Groups[1].Value) : null);
             if (found == null) { Send(r, "<html><body>File not available</body></html>"); return; }
-            string passed = TicketFile("fileserve:" + id.Groups[1].Value);
             if (r["checkDownload"] == "check") Send(r, "{\"success\":\"showCaptcha\"}");
             else if (r["downloadLink"] == "wait") Send(r, passed != null ? _waitSeconds.ToString() : "fail404");
             else if (r["downloadLink"] == "show") Send(r, passed != null ? "<a href=\"#\">Download</a>" : "fail404");

@@ -50,7 +50,7 @@ namespace FileHosts
             Console.WriteLine("Serving " + server._folder + " at http://127.0.0.1:" + args[0] + "/ ; links:");
             foreach (string file in Directory.GetFiles(server._folder))
                 foreach (string host in Hosts)
-                    Console.WriteLine(Link(host, Path.GetFileName(file)));
+                    Console.WriteLine(Link(host, Name(file)));
             System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
         }
 
@@ -159,7 +159,7 @@ namespace FileHosts
 
         private string FindFile(string id)
         {
-            return Directory.GetFiles(_folder).FirstOrDefault(f => Id(System.IO.Path.GetFileName(f)) == id);
+            return Directory.GetFiles(_folder).FirstOrDefault(f => Id(Name(f)) == id);
         }
 
         private string NewToken(string file)

@@ -43,10 +43,10 @@ namespace RapidDownloader.Tests
             Ui.Get<ToolStripButton>(Form, button).PerformClick();
         }
 
-        /// <summary>Pastes the text into the Add Files dialog and presses OK (or Cancel).</summary>
-        protected void AddLinks(string text, string button = "OK")
+        /// <summary>Pastes the text into the Add Files dialog and presses OK.</summary>
+        protected void AddLinks(string text)
         {
-            Ui.WhenOpen<AddLinksDlg>(d => { Ui.Type(d, "txtLinks", text); Ui.Click(d, button); });
+            Ui.WhenOpen<AddLinksDlg>(d => { Ui.Type(d, "txtLinks", text); Ui.Click(d, "OK"); });
             Press("tblAddButton");
         }
 

@@ -183,6 +183,12 @@ namespace FileHosts
                 return token != null && _tickets.TryGetValue(token, out file) ? file : null;
         }
 
+        private void SendTicketFile(Request r, string token)
+        {
+            string file = TicketFile(token);
+            if (file != null) SendFile(r, file); else NotFound(r);
+        }
+
         private string NewCaptcha()
         {
             const string letters = "abcdefghkmnpqrstuvwxyz";
@@ -285,11 +291,7 @@ namespace FileHosts
                 Send(r, file == null ? "0=www.megaupload.com&id0=1" : "0=www.megaupload.com&id0=0&s=" + new FileInfo(file).Length + "&d=0&n=" + Name(file));
             }
             else if (r.Path == "/gencap.php") CaptchaImage(r, r.Query.Replace(".gif", ""));
-            else if (r.Path.StartsWith("/files/"))
-            {
-                string file = TicketFile(r.Path.Split('/')[2]);
-                if (file != null) SendFile(r, file); else NotFound(r);
-            }
+            else if (r.Path.StartsWith("/files/")) SendTicketFile(r, r.Path.Split('/')[2]);
             else if (r.Path == "/" && FindFile(r["d"]) is string file)
             {
                 if (r.Context.Request.HttpMethod != "POST")
@@ -311,11 +313,7 @@ namespace FileHosts
                 string file = FindFile(r["ids"]);
                 Send(r, file == null || Key(r["ids"]) != r["keys"] ? r["ids"] + ",0,,,," : r["ids"] + ",1," + Name(file) + "," + new FileInfo(file).Length + ",0,0");
             }
-            else if (parts.Length > 4 && parts[1] == "get")
-            {
-                string file = TicketFile(parts[3]);
-                if (file != null) SendFile(r, file); else NotFound(r);
-            }
+            else if (parts.Length > 4 && parts[1] == "get") SendTicketFile(r, parts[3]);
             else if (parts.Length > 4 && parts[1] == "dl" && FindFile(parts[2]) is string file && Key(parts[2]) == parts[3])
             {
                 if (r.Context.Request.HttpMethod != "POST")
@@ -347,8 +345,7 @@ namespace FileHosts
             string[] parts = r.Path.Split('/');
             if (r.Host.StartsWith("dc") && parts.Length > 3 && parts[1] == "download")
             {
-                string ticketFile = TicketFile(parts[2]);
-                if (ticketFile != null) SendFile(r, ticketFile); else NotFound(r);
+                SendTicketFile(r, parts[2]);
                 return;
             }
             string file = parts.Length > 2 ? FindFile(parts[2]) : null;

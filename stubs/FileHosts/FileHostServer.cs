@@ -23,6 +23,7 @@ namespace FileHosts
         public static readonly string[] Hosts = { "http", "rapidshare", "megaupload", "hotfile", "mediafire", "4shared", "fileserve", "easyshare", "youtube" };
 
         private static readonly int[] VideoFormats = { 22, 18, 5 };
+        private const string CaptchaLetters = "abcdefghkmnpqrstuvwxyz";
         private readonly string _folder;
         private readonly int _waitSeconds;
         private readonly Random _random = new Random();
@@ -31,11 +32,22 @@ namespace FileHosts
         private readonly Dictionary<string, string> _tickets = new Dictionary<string, string>();
         // captcha challenge or code -> the word drawn into its image
         private readonly Dictionary<string, string> _captchas = new Dictionary<string, string>();
+        // Each captcha letter, drawn once here. Under Mono, text drawn on two threads at once can
+        // crash the process, and in the tests the program paints its forms in this same process
+        // while a captcha image is drawn on a request's thread; so those images only copy these.
+        private readonly Dictionary<char, Bitmap> _glyphs = new Dictionary<char, Bitmap>();
 
         public FileHostServer(string folder, int waitSeconds)
         {
             _folder = Path.GetFullPath(folder);
             _waitSeconds = waitSeconds;
+            using (var font = new Font(FontFamily.GenericSansSerif, 24, FontStyle.Bold))
+                foreach (char letter in CaptchaLetters)
+                {
+                    _glyphs[letter] = new Bitmap(36, 44);
+                    using (Graphics g = Graphics.FromImage(_glyphs[letter]))
+                        g.DrawString(letter.ToString(), font, Brushes.Black, 0, 0);
+                }
         }
 
         public static void Main(string[] args)
@@ -191,11 +203,10 @@ namespace FileHosts
 
         private string NewCaptcha()
         {
-            const string letters = "abcdefghkmnpqrstuvwxyz";
             lock (_captchas)
             {
                 string key = Random(0x10000000, int.MaxValue).ToString("x8");
-                _captchas[key] = new string(Enumerable.Range(0, 5).Select(i => letters[Random(0, letters.Length)]).ToArray());
+                _captchas[key] = new string(Enumerable.Range(0, 5).Select(i => CaptchaLetters[Random(0, CaptchaLetters.Length)]).ToArray());
                 return key;
             }
         }
@@ -460,13 +471,14 @@ namespace FileHosts
                 if (key == null || !_captchas.TryGetValue(key, out word)) { NotFound(r); return; }
             using (var bitmap = new Bitmap(180, 50))
             using (Graphics g = Graphics.FromImage(bitmap))
-            using (var font = new Font(FontFamily.GenericSansSerif, 24, FontStyle.Bold))
             using (var stream = new MemoryStream())
             {
                 g.Clear(Color.White);
                 for (int i = 0; i < 8; i++)
                     g.DrawLine(Pens.LightGray, Random(0, 180), 0, Random(0, 180), 50);
-                g.DrawString(word, font, Brushes.Black, 10, 6);
+                lock (_glyphs)
+                    for (int i = 0; i < word.Length; i++)
+                        g.DrawImage(_glyphs[word[i]], 4 + i * 34, 4);
                 bitmap.Save(stream, ImageFormat.Png);
                 r.Context.Response.ContentType = "image/png";
                 Write(r, stream.ToArray());

@@ -358,7 +358,7 @@ namespace RapidDownloader {
                 }
 
                 // init a checking operation if one is not running
-                if (item.FileDownloader.DownloadStatus == DownloadStatus.Init && checkingCount <= 3) {
+                if (item.FileDownloader.DownloadStatus == DownloadStatus.Init && checkingCount < 3) {
                     item.FileDownloader.Initialize();
                     checkingCount++;
                 }
@@ -405,11 +405,14 @@ namespace RapidDownloader {
         }
 
         protected void RefreshAdditionalInfo() {
-            this.txtFileAddtionalInfo.Text = "";
+            // The box is set once, so its TextChanged never writes another row's text into the
+            // newly selected row.
             if (this.lstFileList.SelectedItems.Count > 0) {
                 FileListViewItem selitem = this.lstFileList.SelectedItems[0] as FileListViewItem;
                 this.txtFileAddtionalInfo.Text = selitem.DownloadFile.AdditionalInfo;
              }
+            else
+                this.txtFileAddtionalInfo.Text = "";
         }
 
         /// <summary>
@@ -516,6 +519,7 @@ namespace RapidDownloader {
         private void tblAddButton_Click(object sender, EventArgs e) {
             AddLinksDlg addDlg = new AddLinksDlg();
             addDlg.ShowDialog();
+            addDlg.Dispose();
 
             if (!string.IsNullOrEmpty(addDlg.SourceLinkText)) {
                 // Every regex match becomes a separate queue entry. A link that is already queued

@@ -29,12 +29,14 @@ namespace RapidDownloader
             if (!File.Exists(appasm))
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
-                Stream manifestStream = assembly.GetManifestResourceStream("RapidDownloader.Resources.ProgressGraph.dll");
-                byte[] data = new byte[manifestStream.Length];
-                // One Read call is relied on to fill the whole buffer; the resource stream length
-                // sizes it.
-                manifestStream.Read(data, 0, data.Length);
-                File.WriteAllBytes(appasm, data);
+                using (Stream manifestStream = assembly.GetManifestResourceStream("RapidDownloader.Resources.ProgressGraph.dll"))
+                {
+                    byte[] data = new byte[manifestStream.Length];
+                    // One Read call is relied on to fill the whole buffer; the resource stream length
+                    // sizes it.
+                    manifestStream.Read(data, 0, data.Length);
+                    File.WriteAllBytes(appasm, data);
+                }
             }
         }
 

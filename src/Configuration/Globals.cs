@@ -70,8 +70,11 @@ namespace RapidDownloader.Configuration {
       xmlTextReader.XmlResolver = null;
 
       // Replaces whatever configuration was created lazily before loading.
-      _configuration = (Configuration)xmlSerializer.Deserialize(xmlTextReader);
-      xmlTextReader.Close();
+      try {
+        _configuration = (Configuration)xmlSerializer.Deserialize(xmlTextReader);
+      } finally {
+        xmlTextReader.Close();
+      }
 
       // A missing log file leaves SystemLog as it was.
       if (File.Exists("log.txt")) {

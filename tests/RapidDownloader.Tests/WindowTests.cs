@@ -136,6 +136,11 @@ namespace RapidDownloader.Tests
             Assert.Equal("", Ui.Get<TextBox>(Form, "txtFileAddtionalInfo").Text);
             Select(0);
             Assert.Equal("mirror of the manual", Ui.Get<TextBox>(Form, "txtFileAddtionalInfo").Text);
+            Select(1);
+            Ui.Get<TextBox>(Form, "txtFileAddtionalInfo").Text = "second copy";
+            Select(0, 1);
+            Assert.Equal("mirror of the manual", Ui.Get<TextBox>(Form, "txtFileAddtionalInfo").Text);
+            Assert.Equal("second copy", Row(1).DownloadFile.AdditionalInfo);
             Press("tblSaveState");
             Assert.Contains("mirror of the manual", File.ReadAllText(Path.Combine(Folder, "Configuration.xml")));
         }

@@ -41,11 +41,11 @@ namespace RapidDownloader.FileDownloaders
         /// removed, so they are read as thousands separators. Without a kb/mb/gb suffix the number
         /// is taken as bytes, and parsing follows the current culture.
         /// </summary>
-        protected int FileSizeStringToBytes(string fileSize)
+        protected long FileSizeStringToBytes(string fileSize)
         {
             fileSize = fileSize.ToLower().Replace(" ", "").Replace(",","");
 
-            int mult = 1;
+            long mult = 1;
             string unit = fileSize.Substring(fileSize.Length - 2);
 
             if (unit == "kb")
@@ -66,7 +66,7 @@ namespace RapidDownloader.FileDownloaders
                 fileSize = fileSize.Replace(unit, "");
             }
 
-            return (int)(double.Parse(fileSize) * mult);
+            return (long)(double.Parse(fileSize) * mult);
         }
 
         protected void WaitAndShow(int waitSeconds)

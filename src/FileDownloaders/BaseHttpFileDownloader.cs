@@ -106,10 +106,11 @@ namespace RapidDownloader.FileDownloaders
         /// </summary>
         protected virtual void InitializeThread()
         {
+            HttpWebResponse probeResponse = null;
             try
             {
                 _webRequest = (HttpWebRequest)WebRequest.Create(FileUrl);
-                _webResponse = (HttpWebResponse)_webRequest.GetResponse();
+                _webResponse = probeResponse = (HttpWebResponse)_webRequest.GetResponse();
                 
                 NotifyUpdate("Connecting with sever: " + _webRequest.RequestUri.Host);
 
@@ -123,9 +124,9 @@ namespace RapidDownloader.FileDownloaders
                 }
 
 
-                // Resume support is judged only by whether the Accept-Ranges header is present.
-                // Its value is not compared with "bytes".
-                _canResumeDownload = !string.IsNullOrEmpty(_webResponse.Headers["Accept-Ranges"]) && _webResponse.Headers["Accept-Ranges"] != "null";
+                // Resume support is judged by whether the Accept-Ranges header is present and not
+                // "none". Its value is not compared with "bytes".
+                _canResumeDownload = !string.IsNullOrEmpty(_webResponse.Headers["Accept-Ranges"]) && _webResponse.Headers["Accept-Ranges"] != "none";
 
                 if (string.IsNullOrEmpty(FileName))
                 {
@@ -154,9 +155,11 @@ namespace RapidDownloader.FileDownloaders
             }
             finally
             {
-                if (_webResponse != null)
+                // Only the probe's own response is closed; a download started once Ready was set
+                // may already hold _webResponse.
+                if (probeResponse != null)
                 {
-                    _webResponse.Close();
+                    probeResponse.Close();
                 }
             }
         }
@@ -186,11 +189,11 @@ namespace RapidDownloader.FileDownloaders
                 {
                     _webRequest = (HttpWebRequest)WebRequest.Create(realUrl);
 
-                    if (RecievedSize > 0)
+                    // A file already complete on disk asks for no range, so it is fetched again
+                    // from byte 0 instead of asking for a range past its end.
+                    if (RecievedSize > 0 && RecievedSize < _fileSize)
                     {
-                        // The offset is cast to int, so the requested range start wraps for values
-                        // above int.MaxValue.
-                        _webRequest.AddRange((int)RecievedSize);
+                        _webRequest.AddRange(RecievedSize);
                     }
                 }
 
@@ -231,14 +234,14 @@ namespace RapidDownloader.FileDownloaders
                 else //resuming download
                 {
                     _localFileStream = new FileStream(_localfullFilePath, FileMode.Open, FileAccess.Write, FileShare.Read);
-                    int start = 0;
+                    long start = 0;
                     var m = Regex.Match(_webResponse.Headers["Content-Range"], @"bytes (\d+)\-(\d+)");
                     if (m.Success)
                     {
                         // The start offset the server reports replaces RecievedSize, so the file
                         // is written from where the server actually begins. For example, "bytes
                         // 1000-4999/5000" gives start 1000 and _fileSize 4000+1000=5000.
-                        RecievedSize = start = int.Parse(m.Groups[1].Value);
+                        RecievedSize = start = long.Parse(m.Groups[1].Value);
                     }
                     _fileSize += start;
                     if (_localFileStream.CanSeek)
@@ -304,9 +307,8 @@ namespace RapidDownloader.FileDownloaders
             }
             catch (Exception exc)
             {
-                // Thread.Abort from Abort is matched by its message text and is recorded as Pause,
-                // not Failed.
-                if (exc.Message.StartsWith("Thread was being aborted"))
+                // Thread.Abort from Abort is recorded as Pause, not Failed.
+                if (exc is ThreadAbortException)
                 {
                     this.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Pause;
                 }

@@ -7,14 +7,17 @@ namespace RapidDownloader.FileDownloaders {
     public static bool CaptchaCancelled { get; set; }
 
     private static bool _captchaInputFormVisible;
+    private static readonly object _captchaLock = new object();
     public static string GetCaptchaText(string hostName, string imageUrl) {
       // Blocks the calling thread, polling every 500 ms, until any other caller's captcha dialog
-      // closes, so only one prompt shows at a time.
-      while (_captchaInputFormVisible) {
-        Thread.Sleep(500);
-      }
+      // closes, so only one prompt shows at a time. The lock makes the check and the set one step.
+      lock (_captchaLock) {
+        while (_captchaInputFormVisible) {
+          Thread.Sleep(500);
+        }
 
-      _captchaInputFormVisible = true;
+        _captchaInputFormVisible = true;
+      }
 
       CaptchaForm captchaForm = new CaptchaForm();
       captchaForm.HostName = hostName;
@@ -26,6 +29,7 @@ namespace RapidDownloader.FileDownloaders {
       // call returns.
       CaptchaCancelled = captchaForm.CaptchaCancelled;
       _captchaInputFormVisible = false;
+      captchaForm.Dispose();
       return captchaForm.CaptchaText;
     }
   }

@@ -10,17 +10,21 @@ namespace RapidDownloader.FileDownloaders
         #region Dialog Lock
 
         static bool _dialogVisble = false;
+        static readonly object _dialogLock = new object();
         /// <summary>
         /// Lets only one dialog be open at a time across downloader threads by polling a flag every
-        /// 500 ms. The check and the set are not one atomic step.
+        /// 500 ms. The lock makes the check and the set one step.
         /// </summary>
         static void DialogStartTrans()
         {
-            while (_dialogVisble)
+            lock (_dialogLock)
             {
-                Thread.Sleep(500);
+                while (_dialogVisble)
+                {
+                    Thread.Sleep(500);
+                }
+                _dialogVisble = true;
             }
-            _dialogVisble = true;
         }
 
         static void DialogCloseTrans()
@@ -38,6 +42,7 @@ namespace RapidDownloader.FileDownloaders
             listOptionsDlg.WaitTime = AutoTimeOut;
             listOptionsDlg.ShowDialog();
             DialogCloseTrans();
+            listOptionsDlg.Dispose();
             // Read after the dialog has closed. AutoTimeOut is passed to the form as WaitTime.
             return listOptionsDlg.SelectedIndex;
         }

@@ -217,8 +217,8 @@ namespace RapidDownloader.FileDownloaders
             try
             {
                 HttpWebRequest webrequest = (HttpWebRequest)WebRequest.Create(fileUrl);
-                HttpWebResponse webresponse = (HttpWebResponse)webrequest.GetResponse();
-                return GetAttachmentNameFromUrl(webresponse);
+                using (HttpWebResponse webresponse = (HttpWebResponse)webrequest.GetResponse())
+                    return GetAttachmentNameFromUrl(webresponse);
             }
             catch { }
 

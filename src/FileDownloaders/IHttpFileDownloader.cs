@@ -64,11 +64,10 @@ namespace RapidDownloader.FileDownloaders
         }
 
         public DownloaderException(LinkStatus status, string message)
-            : base()
+            : base(message)
         {
             Status = status;
-            // Message hides the base Exception.Message, so only this property carries the given
-            // text.
+            // Message hides the base Exception.Message; both carry the given text.
             Message = message;
         }
 

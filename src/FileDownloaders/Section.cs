@@ -7,8 +7,8 @@ namespace RapidDownloader.FileDownloaders
     /// </summary>
     public class Section
     {
-        public bool StartPosition { get; set; }
-        public bool EndPosition { get; set; }
+        public long StartPosition { get; set; }
+        public long EndPosition { get; set; }
         public long RecievedSize { get; set; }
 
         public long Speed { get; set; }

@@ -147,9 +147,8 @@ namespace RapidDownloader.FileDownloaders
             CreateWebRequest(url);
             WebRequest.Method = "POST";
             WebRequest.ContentType = "application/x-www-form-urlencoded";
-            // The length is taken from the string's character count, while the body is written as
-            // UTF-8 bytes.
-            WebRequest.ContentLength = postData.Length;
+            // The length is the count of the UTF-8 bytes the body is written as.
+            WebRequest.ContentLength = Encoding.UTF8.GetByteCount(postData);
 
             using (Stream requestContent = WebRequest.GetRequestStream())
             {

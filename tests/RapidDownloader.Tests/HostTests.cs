@@ -22,6 +22,8 @@ namespace RapidDownloader.Tests
         public readonly byte[] Sample = new byte[150000];
         /// <summary>A file that takes some seconds to transfer, so a download can be caught running.</summary>
         public const long LargeSize = 150000000;
+        /// <summary>Past 2 GB, left sparse, for sizes and offsets beyond an int.</summary>
+        public const long HugeSize = 3L << 30;
 
         public FileHostsFixture()
         {
@@ -32,6 +34,8 @@ namespace RapidDownloader.Tests
             File.WriteAllBytes(Path.Combine(Folder, "second.bin"), Sample);
             using (var large = File.Create(Path.Combine(Folder, "large.bin")))
                 large.SetLength(LargeSize);
+            using (var huge = File.Create(Path.Combine(Folder, "huge.bin")))
+                huge.SetLength(HugeSize);
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -123,12 +127,16 @@ namespace RapidDownloader.Tests
         }
 
         [Fact]
-        public void MediafireLinkIsCheckedWithItsNameAndSize()
+        public void ChecksReadSizesPastTwoGigabytesAndPostLinksWithAccentedNames()
         {
-            FileListViewItem row = Check(FileHostServer.Link("mediafire", "sample.bin"));
+            FileListViewItem row = Check(FileHostServer.Link("mediafire", "huge.bin"));
+            Assert.Equal(DownloadStatus.Verified, row.DownloadFile.DownloadStatus);
+            Assert.Equal("huge.bin", row.DownloadFile.FileName);
+            Assert.Equal(FileHostsFixture.HugeSize, row.DownloadFile.FileSize);
+
+            row = Check(FileHostServer.Link("fileserve", "sample.bin") + "/Fotó.bin");
             Assert.Equal(DownloadStatus.Verified, row.DownloadFile.DownloadStatus);
             Assert.Equal("sample.bin", row.DownloadFile.FileName);
-            Assert.Equal(_hosts.Sample.Length, row.DownloadFile.FileSize);
         }
 
         [Fact]
@@ -179,6 +187,16 @@ namespace RapidDownloader.Tests
             Download(row);
             AssertDownloaded(row, "sample.bin");
             Assert.Contains("Resuming download from 50000 bytes", _messages);
+
+            string huge = Path.Combine(Globals.Configuration.DownloadFolder, "huge.bin");
+            using (var partial = File.Create(huge))
+                partial.SetLength(FileHostsFixture.HugeSize - 100000);
+            row = Check(FileHostServer.Link("http", "huge.bin"));
+            Download(row);
+            Assert.Equal(DownloadStatus.Done, row.DownloadFile.DownloadStatus);
+            Assert.Equal(FileHostsFixture.HugeSize, new FileInfo(huge).Length);
+            Assert.Contains("Resuming download from " + (FileHostsFixture.HugeSize - 100000) + " bytes", _messages);
+            File.Delete(huge);
         }
     }
 }

@@ -42,9 +42,11 @@ namespace RapidDownloader.FileDownloaders
         private static string ToFileName(string value)
         {
             // Keeps only characters from space to 'z'. Everything outside that range is dropped,
-            // including letters with accents and the characters '{', '|', '}' and '~'.
+            // including letters with accents and the characters '{', '|', '}' and '~'. The
+            // characters Windows forbids in names go too, on every system, since the name is
+            // joined to the folder with a backslash.
             string name = Regex.Replace(value, @"[^\u0020-\u007A]", "");
-            foreach (char c in Path.GetInvalidFileNameChars())
+            foreach (char c in Path.GetInvalidFileNameChars().Union(@"\/:*?""<>|"))
             {
                 name = name.Replace(c.ToString(), "");
             }

@@ -279,7 +279,7 @@ namespace FileHosts
             else if (r["sub"] == "download_v1")
             {
                 string file = FindFile(r["fileid"]);
-                Send(r, file == null ? "ERROR: File not found.\n" : "DL:rs1.rapidshare.com," + NewToken(file) + "," + _waitSeconds + ",0\n");
+                Send(r, file == null ? "ERROR: File not found." : "DL:rs1.rapidshare.com," + NewToken(file) + "," + _waitSeconds + ",0\n");
             }
             else NotFound(r);
         }
@@ -362,12 +362,14 @@ namespace FileHosts
             string file = parts.Length > 2 ? FindFile(parts[2]) : null;
             if (file == null)
                 Send(r, "<html><body>The file link that you requested is not valid.</body></html>");
-            else if (parts[1] == "file")
+            else if (parts[1] == "file" || parts[1] == "document")
             {
-                string size = SizeText(file);
+                // a /file/ page offers a download button, a /document/ page starts the download by script
+                string size = SizeText(file), get = "http://www.4shared.com/get/" + parts[2] + "/" + parts[3];
                 Send(r, "<html><head><meta name=\"title\" content=\"" + Name(file) + "\"></head><body>\n" +
                     "<h1><span id=\"fileNameTextSpan\">" + Name(file) + "</span></h1>\n<div><span title=\"Size: " + size + "\">" + size + "</span></div>\n" +
-                    "<a href=\"http://www.4shared.com/get/" + parts[2] + "/" + parts[3] + "\" class=\"dbtn\" tabindex=\"1\">Download</a>\n</body></html>");
+                    (parts[1] == "file" ? "<a href=\"" + get + "\" class=\"dbtn\" tabindex=\"1\">Download</a>\n"
+                        : "<script>function startDownload() { window.location = \"" + get + "\"; }</script>\n") + "</body></html>");
             }
             else if (parts[1] == "get")
                 Send(r, "<html><body><script>var c = " + _waitSeconds + ";</script>\n<div class=\"xxl\" id='divDLStart'>\n<a href='http://dc122.4shared.com/download/" +

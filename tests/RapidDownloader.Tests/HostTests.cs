@@ -32,6 +32,7 @@ namespace RapidDownloader.Tests
             new Random(7).NextBytes(Sample);
             File.WriteAllBytes(Path.Combine(Folder, "sample.bin"), Sample);
             File.WriteAllBytes(Path.Combine(Folder, "second.bin"), Sample);
+            File.WriteAllBytes(Path.Combine(Folder, "sample (1).bin"), Sample);
             using (var large = File.Create(Path.Combine(Folder, "large.bin")))
                 large.SetLength(LargeSize);
             using (var huge = File.Create(Path.Combine(Folder, "huge.bin")))
@@ -51,15 +52,18 @@ namespace RapidDownloader.Tests
             Server.Stop();
         }
 
-        /// <summary>Types the stand-in's answer into the next captcha dialog, or cancels it.</summary>
-        public void AnswerCaptcha(bool cancel = false, bool wrongFirst = false)
+        /// <summary>
+        /// Types the stand-in's answer into the next captcha dialog, or cancels it; a first answer
+        /// is typed before it, into the dialog before.
+        /// </summary>
+        public void AnswerCaptcha(bool cancel = false, string first = null)
         {
             Ui.WhenOpen<CaptchaForm>(f =>
             {
                 if (cancel) { Ui.Click(f, "Cancel"); return; }
-                Ui.Type(f, "txtCaptcha", wrongFirst ? "wrong" : Server.CaptchaAnswer(f.CaptchaImageUrl));
+                Ui.Type(f, "txtCaptcha", first ?? Server.CaptchaAnswer(f.CaptchaImageUrl));
                 Ui.Click(f, "OK");
-                if (wrongFirst) AnswerCaptcha();
+                if (first != null) AnswerCaptcha();
             });
         }
     }
@@ -109,21 +113,29 @@ namespace RapidDownloader.Tests
         [InlineData("http", false)]
         [InlineData("rapidshare", false)]
         [InlineData("megaupload", true)]
-        [InlineData("hotfile", true)]
+        [InlineData("hotfile", true, "sample (1).bin")]
         [InlineData("4shared", false)]
         [InlineData("fileserve", true)]
         [InlineData("easyshare", true)]
-        public void ChecksTheLinkThenDownloadsTheFile(string host, bool captcha)
+        public void ChecksTheLinkThenDownloadsTheFile(string host, bool captcha, string name = "sample.bin")
         {
-            FileListViewItem row = Check(FileHostServer.Link(host, "sample.bin"));
+            FileListViewItem row = Check(FileHostServer.Link(host, name));
             Assert.Contains(row.DownloadFile.DownloadStatus, new[] { DownloadStatus.Ready, DownloadStatus.Verified });
             Assert.Equal(_hosts.Sample.Length, row.DownloadFile.FileSize);
             row.DataBind();
-            Assert.Equal("sample.bin", row.Text);
+            Assert.Equal(name, row.Text);
 
             if (captcha) _hosts.AnswerCaptcha();
             Download(row);
-            AssertDownloaded(row, "sample.bin");
+            AssertDownloaded(row, name);
+        }
+
+        [Fact]
+        public void A4sharedPageThatStartsTheDownloadByScriptIsDownloaded()
+        {
+            FileListViewItem row = Check(FileHostServer.Link("4shared", "second.bin").Replace("/file/", "/document/"));
+            Download(row);
+            AssertDownloaded(row, "second.bin");
         }
 
         [Fact]
@@ -153,10 +165,18 @@ namespace RapidDownloader.Tests
         }
 
         [Fact]
-        public void AnIdThatNamesNoFileIsNotFound()
+        public void AnIdThatNamesNoFileIsNotFoundAndAFileGoneAfterItsCheckFailsWithTheHostsError()
         {
             FileListViewItem row = Check("http://rapidshare.com/files/123/missing.bin");
             Assert.Equal(DownloadStatus.NotFound, row.DownloadFile.DownloadStatus);
+
+            string gone = Path.Combine(_hosts.Folder, "gone.bin");
+            File.WriteAllBytes(gone, _hosts.Sample);
+            row = Check(FileHostServer.Link("rapidshare", "gone.bin"));
+            File.Delete(gone);
+            Download(row);
+            Assert.Equal(DownloadStatus.PluginDefect, row.DownloadFile.DownloadStatus);
+            Assert.Equal("ERROR: File not found.", row.FileDownloader.LastError);
         }
 
         [Fact]
@@ -169,11 +189,13 @@ namespace RapidDownloader.Tests
             Assert.Equal("Captcha entry cancelled by the user.", row.FileDownloader.LastError);
         }
 
-        [Fact]
-        public void AWrongCaptchaAnswerIsAskedAgainAndTheRightOneDownloads()
+        [Theory]
+        [InlineData("wrong")]
+        [InlineData("")]
+        public void AWrongOrEmptyCaptchaAnswerIsAskedAgainAndTheRightOneDownloads(string first)
         {
             FileListViewItem row = Check(FileHostServer.Link("megaupload", "second.bin"));
-            _hosts.AnswerCaptcha(wrongFirst: true);
+            _hosts.AnswerCaptcha(first: first);
             Download(row);
             AssertDownloaded(row, "second.bin");
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Web;
 using System.Windows.Forms;
 
 namespace RapidDownloader.FileDownloaders.Hosts
@@ -98,7 +99,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
             if (!string.IsNullOrEmpty(captchaResultText))
             {
                 string downloadUrl = ParseRegExp(response, "action=\"(http://.*.easy-share.com/file_contents/file/id/.*)\"", 1);
-                string downloadContent = "recaptcha_challenge_field=" + captchaImageChallenge + "&recaptcha_response_field=" + captchaResultText + "&id=" + EasyShareFileId;
+                string downloadContent = "recaptcha_challenge_field=" + captchaImageChallenge + "&recaptcha_response_field=" + HttpUtility.UrlEncode(captchaResultText) + "&id=" + EasyShareFileId;
 
                 Browser.CreateWebRequest(downloadUrl, downloadContent);
                 HTTPWebRequest = Browser.WebRequest;

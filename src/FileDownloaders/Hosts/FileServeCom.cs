@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Net;
+using System.Web;
 using System.Windows.Forms;
 
 namespace RapidDownloader.FileDownloaders.Hosts
@@ -33,9 +34,8 @@ namespace RapidDownloader.FileDownloaders.Hosts
             string postData = "submit=Check+Urls&urls=" + FileUrl;
             var result = Browser.PostPage("http://fileserve.com/link-checker.php", postData);
 
-            // The URL is inserted into the regex unescaped, so characters such as '.' or '?' in it
-            // act as pattern syntax.
-            Match mt = Regex.Match(result, "<td>" + FileUrl + "\\s*</td>\\s*" +
+            // The URL is escaped, so characters such as '.' or '?' in it match only themselves.
+            Match mt = Regex.Match(result, "<td>" + Regex.Escape(FileUrl) + "\\s*</td>\\s*" +
             "<td>(.*?)</td>\\s*" +
             "<td>(.*?)</td>\\s*" +
             "<td>(Available|Not available)(\\&nbsp;)?(<img|</td>)", RegexOptions.Multiline);
@@ -45,11 +45,13 @@ namespace RapidDownloader.FileDownloaders.Hosts
                 FileName = mt.Groups[1].Value;
                 FileSize = FileSizeStringToBytes(mt.Groups[2].Value);
                 string result1 = mt.Groups[3].Value;
-                // A "Not available" row leaves the status unchanged instead of setting NotFound.
+                // A "Not available" row sets NotFound.
                 if (result1 == "Available")
                 {
                     DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Verified;
                 }
+                else
+                    DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.NotFound;
             }
             else
             {
@@ -111,17 +113,17 @@ namespace RapidDownloader.FileDownloaders.Hosts
                 }
 
                 var formContent = @"recaptcha_shortencode_field=" + FileServeFileId +
-                                 "&recaptcha_response_field=" + captchaResultText +
+                                 "&recaptcha_response_field=" + HttpUtility.UrlEncode(captchaResultText) +
                                  "&recaptcha_challenge_field=" + captchaImageChallenge;
 
                 // The header marks the captcha check as an AJAX call. It is cleared afterwards so
                 // that later posts do not send it.
                 Browser.Headers["X-Requested-With"]="XMLHttpRequest";
                 result = Browser.PostPage("http://www.fileserve.com/checkReCaptcha.php", formContent);
+                Browser.Headers.Clear();
 
                 if (result.Contains("\"success\":1"))
                 {
-                    Browser.Headers.Clear();
                     Browser.Referer = FileUrl;
                     result = Browser.PostPage(FileUrl, "downloadLink=wait");
 
@@ -147,8 +149,11 @@ namespace RapidDownloader.FileDownloaders.Hosts
                     WaitAndShow(5);
                     NotifyUpdate("Captcha not entered by the user. Wait for the 5 seconds");
                     GetDownloadTicket();
+                    return;
                 }
             }
+            else
+                throw new DownloaderException(LinkStatus.PluginDefect, "Captcha Challenge key not found");
             DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.WaitingToken;
             NotifyUpdate();
         }  

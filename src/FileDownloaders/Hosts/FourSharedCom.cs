@@ -53,14 +53,15 @@ namespace RapidDownloader.FileDownloaders.Hosts
             NotifyUpdate(DownloadStatus.Checking);
             string result = Browser.GetPage(FileUrl);
 
-            // A page without the download button link counts as file not found, whether or not the
-            // fallback pattern matches.
+            // A page without the download button link falls back to the script's link; with neither
+            // the file counts as not found.
             string DownloadLinkOffers = ParseRegExp(result, "<a href=\"(http://[\\w\\.]*?4shared(-china)?\\.com/get[^\\;\"]*).*?\" class=\".*?dbtn.*?\" tabindex=\"1\"", 1);
 
             if (String.IsNullOrEmpty(DownloadLinkOffers))
             {
                 DownloadLinkOffers = ParseRegExp(result, @"startDownload.*?window\.location.*?(http://.*?)""", 1);
-                throw new DownloaderException(LinkStatus.FileNotFound);
+                if (String.IsNullOrEmpty(DownloadLinkOffers))
+                    throw new DownloaderException(LinkStatus.FileNotFound);
             }
 
             result = Browser.GetPage(DownloadLinkOffers);

@@ -2,6 +2,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
 {
 using System;
 using System.Text.RegularExpressions;
+using System.Web;
 using RapidDownloader;
 using RapidDownloader.FileDownloaders;
 
@@ -16,7 +17,7 @@ internal class HotfileCome : BaseFileShareDownloader
     {
         base.FileUrl = fileUrl;
         string[] parts = fileUrl.Split(new char[] { '/' });
-        if ((parts.Length > 4) && (parts[3] == "dl"))
+        if ((parts.Length > 5) && (parts[3] == "dl"))
         {
             this.HotfileId = parts[4];
             this.HotfileKey = parts[5];
@@ -57,7 +58,7 @@ internal class HotfileCome : BaseFileShareDownloader
             string hotfilePostData = "";
             foreach (object key in formValues.Keys)
             {
-                hotfilePostData = hotfilePostData + key + "=" + ((string) formValues[key]) + "&";
+                hotfilePostData = hotfilePostData + key + "=" + HttpUtility.UrlEncode((string) formValues[key]) + "&";
             }
             hotfilePostData = hotfilePostData.Substring(0, hotfilePostData.Length - 1);
             html = base.Browser.PostPage(base.FileUrl, hotfilePostData);
@@ -70,13 +71,13 @@ internal class HotfileCome : BaseFileShareDownloader
                 base.CaptchaImageUrl = "http://www.google.com/recaptcha/api/" + captchaImgUrl;
                 string captchaCode = base.GetCaptchaText();
                 formValues = HttpHelper.ParseHiddenHtmlFields(html);
-                // Spaces in the typed captcha become '+', as form encoding requires.
-                string recapchaPostData = "action=checkcaptcha&recaptcha_challenge_field=" + formValues["recaptcha_challenge_field"] + "&recaptcha_response_field=" + captchaCode.Replace(' ', '+');
+                // The typed captcha is form-encoded, so spaces become '+'.
+                string recapchaPostData = "action=checkcaptcha&recaptcha_challenge_field=" + formValues["recaptcha_challenge_field"] + "&recaptcha_response_field=" + HttpUtility.UrlEncode(captchaCode);
                 html = base.Browser.PostPage(base.FileUrl, recapchaPostData);
                 captchaEntered = true;
             }
             // The link must end with base.FileName, which GetFileInfo sets from the API reply.
-            Regex re = new Regex("http://hotfile.com/get/.*?/" + base.FileName);
+            Regex re = new Regex("http://hotfile.com/get/.*?/" + Regex.Escape(base.FileName));
             Match m = re.Match(html);
             if (m.Success)
             {
@@ -106,7 +107,7 @@ internal class HotfileCome : BaseFileShareDownloader
         string formData = "action=checklinks&keys=" + this.HotfileKey + "&ids=" + this.HotfileId + "&fields=id,status,name,size,md5,sha1";
         string response = HttpHelper.PostData("http://api.hotfile.com", formData, 0x4e20);
         string[] responseParams = response.Split(new char[] { ',' });
-        if (responseParams[1] != "0")
+        if (responseParams.Length > 3 && responseParams[1] != "0")
         {
             this._fileSize = long.Parse(responseParams[3]);
             base.FileName = responseParams[2];

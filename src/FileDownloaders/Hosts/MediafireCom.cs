@@ -77,7 +77,8 @@ namespace RapidDownloader.FileDownloaders.Hosts
 
                     if (link.Contains("start download"))
                     {
-                        Match m = System.Text.RegularExpressions.Regex.Match(link, @"http://.*?/[a-z0-9]+/[a-z0-9]+/.*?""");
+                        // The link is taken from the page's own text, whose case the path needs.
+                        Match m = System.Text.RegularExpressions.Regex.Match(element.OuterHtml, @"http://.*?/[a-z0-9]+/[a-z0-9]+/.*?""", RegexOptions.IgnoreCase);
                         // Only a visible "start download" link is used; the last such link wins.
                         if (m.Success && element.Parent.OuterHtml.Contains(@"style=""DISPLAY: block"""))
                         {

@@ -6,6 +6,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
     using System.Collections;
     using System.Text.RegularExpressions;
     using System.Threading;
+    using System.Web;
 
     internal class MegauploadCom : BaseFileShareDownloader
     {
@@ -41,7 +42,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
                 if (!string.IsNullOrEmpty(captchaCode))
                 {
                     Hashtable formValues = HttpHelper.ParseHiddenHtmlFields(html);
-                    string data = "captchacode=" + formValues["captchacode"] + "&megavar=" + formValues["megavar"] + "&captcha=" + captchaCode;
+                    string data = "captchacode=" + HttpUtility.UrlEncode((string)formValues["captchacode"]) + "&megavar=" + HttpUtility.UrlEncode((string)formValues["megavar"]) + "&captcha=" + HttpUtility.UrlEncode(captchaCode);
                     html = base.Browser.PostPage(base.FileUrl, data);
                     // No download link after posting, but another captcha image, means the code
                     // was rejected. The flow waits 5 seconds and starts again.

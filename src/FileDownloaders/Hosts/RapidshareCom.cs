@@ -56,7 +56,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
             if (result.StartsWith("ERROR: "))
             {
                 // Only the first line of an error reply is kept for matching and display.
-                string info = result.Substring(0, result.IndexOf('\n'));
+                string info = result.Split('\n')[0];
 
                 if (info.StartsWith("All free download slots are full. Please try again later"))
                 {

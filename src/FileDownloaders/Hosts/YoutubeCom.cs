@@ -113,9 +113,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
             : this()
         {
             FileUrl = fileUrl;
-            // The pattern is applied as a regular expression, so "?" and "." keep their regex
-            // meaning here.
-            YoutubeFileId = ParseRegExp(FileUrl, "youtube.com/watch?v=(.*)", 1);
+            YoutubeFileId = ParseRegExp(FileUrl, "youtube\\.com/watch\\?v=(.*)", 1);
             UseCaptcha = true;
         }
 

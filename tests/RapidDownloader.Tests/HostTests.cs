@@ -211,13 +211,14 @@ namespace RapidDownloader.Tests
             Assert.Contains("Resuming download from 50000 bytes", _messages);
 
             string huge = Path.Combine(Globals.Configuration.DownloadFolder, "huge.bin");
+            long onDisk = FileHostsFixture.HugeSize - 100000;
             using (var partial = File.Create(huge))
-                partial.SetLength(FileHostsFixture.HugeSize - 100000);
+                partial.SetLength(onDisk);
             row = Check(FileHostServer.Link("http", "huge.bin"));
             Download(row);
             Assert.Equal(DownloadStatus.Done, row.DownloadFile.DownloadStatus);
             Assert.Equal(FileHostsFixture.HugeSize, new FileInfo(huge).Length);
-            Assert.Contains("Resuming download from " + (FileHostsFixture.HugeSize - 100000) + " bytes", _messages);
+            Assert.Contains("Resuming download from " + onDisk + " bytes", _messages);
             File.Delete(huge);
         }
     }

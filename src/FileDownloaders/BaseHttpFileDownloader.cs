@@ -208,6 +208,13 @@ namespace RapidDownloader.FileDownloaders
 
                 _webResponse = (HttpWebResponse)_webRequest.GetResponse();
 
+                // A page in answer to a plug-in's prepared request, such as the host's reply to a
+                // rejected captcha, is not the file: it fails before the file on disk is touched.
+                if (realUrl == "USE_WEB_REQUEST" && _webResponse.ContentType.StartsWith("text/html"))
+                {
+                    throw new Exception("The host sent a page instead of the file.");
+                }
+
                 // For a range reply, ContentLength is the size of the remaining part only. It is
                 // corrected by adding start below.
                 if (_webResponse.ContentLength > 0)

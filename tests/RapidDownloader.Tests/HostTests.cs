@@ -189,6 +189,18 @@ namespace RapidDownloader.Tests
             Assert.Equal("Captcha entry cancelled by the user.", row.FileDownloader.LastError);
         }
 
+        [Fact]
+        public void AWrongCaptchaAnswerSentWithTheDownloadFailsTheRowAndKeepsTheFileOnDisk()
+        {
+            FileListViewItem row = Check(FileHostServer.Link("easyshare", "sample.bin"));
+            string onDisk = Path.Combine(Globals.Configuration.DownloadFolder, "sample.bin");
+            File.WriteAllBytes(onDisk, _hosts.Sample);
+            Ui.WhenOpen<CaptchaForm>(f => { Ui.Type(f, "txtCaptcha", "wrong"); Ui.Click(f, "OK"); });
+            Download(row);
+            Assert.Equal(DownloadStatus.Failed, row.DownloadFile.DownloadStatus);
+            Assert.Equal(_hosts.Sample, File.ReadAllBytes(onDisk));
+        }
+
         [Theory]
         [InlineData("wrong")]
         [InlineData("")]

@@ -16,7 +16,7 @@ internal class HotfileCome : BaseFileShareDownloader
     public HotfileCome(string fileUrl) : this()
     {
         base.FileUrl = fileUrl;
-        string[] parts = fileUrl.Split(new char[] { '/' });
+        string[] parts = fileUrl.Split('/');
         if ((parts.Length > 5) && (parts[3] == "dl"))
         {
             this.HotfileId = parts[4];
@@ -36,12 +36,12 @@ internal class HotfileCome : BaseFileShareDownloader
         if (html.IndexOf("You reached your hourly traffic limit.") > 0)
         {
             mcollection = Regex.Matches(html, @"timerend=d.getTime\(\)\+(\d+);");
-            base.WaitSeconds = 300L;
+            base.WaitSeconds = 300;
             if (mcollection.Count > 1)
             {
-                base.WaitSeconds = long.Parse(mcollection[1].Groups[1].Value) / 1000L;
+                base.WaitSeconds = long.Parse(mcollection[1].Groups[1].Value) / 1000;
             }
-            if (base.WaitSeconds > 0L)
+            if (base.WaitSeconds > 0)
             {
                 base.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Waiting;
                 base.NotifyUpdate("You reached your hourly traffic limit. Please wait for " + (base.WaitSeconds / 60.0).ToString("#####.##") + " minutes.");
@@ -82,7 +82,7 @@ internal class HotfileCome : BaseFileShareDownloader
             if (m.Success)
             {
                 base.VerifiedFileUrl = m.Value;
-                base.WaitSeconds = 5L;
+                base.WaitSeconds = 5;
                 this.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.WaitingToken;
                 base.NotifyUpdate("Wait for " + base.WaitSeconds + "seconds");
             }
@@ -103,10 +103,10 @@ internal class HotfileCome : BaseFileShareDownloader
     protected override void GetFileInfo()
     {
         // The reply is comma-separated in the order of "fields": [1] status, [2] name, [3] size.
-        // Status "0" means not found. 0x4e20 is a 20000 ms timeout.
+        // Status "0" means not found.
         string formData = "action=checklinks&keys=" + this.HotfileKey + "&ids=" + this.HotfileId + "&fields=id,status,name,size,md5,sha1";
-        string response = HttpHelper.PostData("http://api.hotfile.com", formData, 0x4e20);
-        string[] responseParams = response.Split(new char[] { ',' });
+        string response = HttpHelper.PostData("http://api.hotfile.com", formData, 20000);
+        string[] responseParams = response.Split(',');
         if (responseParams.Length > 3 && responseParams[1] != "0")
         {
             this._fileSize = long.Parse(responseParams[3]);

@@ -34,10 +34,10 @@ namespace RapidDownloader.FileDownloaders.Hosts
             string html = base.Browser.GetPage(base.FileUrl);
             // A captcha image on the page means the user must type its text before the download
             // link appears.
-            string arg = this.ParseRegExp(html, @"<img .*?src=""(http://.*megaupload.com/gencap.php?.+.gif)"" .*?>", 1);
-            if (!string.IsNullOrEmpty(arg))
+            string captchaImageUrl = this.ParseRegExp(html, @"<img .*?src=""(http://.*megaupload.com/gencap.php?.+.gif)"" .*?>", 1);
+            if (!string.IsNullOrEmpty(captchaImageUrl))
             {
-                base.CaptchaImageUrl = arg;
+                base.CaptchaImageUrl = captchaImageUrl;
                 string captchaCode = base.GetCaptchaText();
                 if (!string.IsNullOrEmpty(captchaCode))
                 {
@@ -48,8 +48,8 @@ namespace RapidDownloader.FileDownloaders.Hosts
                     // was rejected. The flow waits 5 seconds and starts again.
                     if (html.IndexOf(" id=\"downloadlink\"") <= 1)
                     {
-                        arg = this.ParseRegExp(html, @"<img .*?src=""(http://.*megaupload.com/gencap.php?.+.gif)"" .*?>", 1);
-                        if (!string.IsNullOrEmpty(arg))
+                        captchaImageUrl = this.ParseRegExp(html, @"<img .*?src=""(http://.*megaupload.com/gencap.php?.+.gif)"" .*?>", 1);
+                        if (!string.IsNullOrEmpty(captchaImageUrl))
                         {
                             Thread.Sleep(5000);
                             this.GetDownloadTicket();
@@ -77,10 +77,10 @@ namespace RapidDownloader.FileDownloaders.Hosts
                     base.VerifiedFileUrl = m.Value.Remove(m.Value.Length - 1);
                     // count=N in the page script is the number of seconds before the link can be
                     // used.
-                    Match mscr = Regex.Match(html, @"count=(\d+);");
-                    if (mscr.Success)
+                    Match countMatch = Regex.Match(html, @"count=(\d+);");
+                    if (countMatch.Success)
                     {
-                        base.WaitSeconds = long.Parse(mscr.Groups[1].Value);
+                        base.WaitSeconds = long.Parse(countMatch.Groups[1].Value);
                         this.DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.WaitingToken;
                         base.NotifyUpdate("Wait for " + base.WaitSeconds + "seconds");
                     }
@@ -96,7 +96,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
         protected override void GetFileInfo()
         {
             string getFileInfoUrl = "http://www.megaupload.com/mgr_linkcheck.php";
-            string response = HttpHelper.PostData(getFileInfoUrl, "id0=" + this.MegauploadFileID, 0x4e20);
+            string response = HttpHelper.PostData(getFileInfoUrl, "id0=" + this.MegauploadFileID, 20000);
             Hashtable fileInfo = HttpHelper.ParseFormEncodedString(response);
             // The reply is form-encoded. id0 "0" with a non-empty s means the file exists; s is
             // the size in bytes and n the name.

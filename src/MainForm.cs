@@ -271,14 +271,14 @@ namespace RapidDownloader {
         }
 
         private DownloadFileCollection GetCheckingDownloads() {
-            DownloadFileCollection activeDownloads = new DownloadFileCollection();
+            DownloadFileCollection checkingDownloads = new DownloadFileCollection();
 
             foreach (FileListViewItem item in this.lstFileList.Items) {
                 if (item.DownloadFile.DownloadStatus == DownloadStatus.Checking) {
-                    activeDownloads.Add(item.DownloadFile);
+                    checkingDownloads.Add(item.DownloadFile);
                 }
             }
-            return activeDownloads;
+            return checkingDownloads;
         }
 
         /// <summary>
@@ -332,8 +332,7 @@ namespace RapidDownloader {
             // obtain a list of active downloads
             DownloadFileCollection activeDownloads = this.GetActiveDownloads();
             FileShareHostCollection activeFileShareServers = this.GetActiveFileShareServers();
-            DownloadFileCollection checkingDownloads = this.GetCheckingDownloads();
-            int checkingCount = checkingDownloads.Count;
+            int checkingCount = this.GetCheckingDownloads().Count;
 
             // Writes the message held back by ListItemStatusUpdate_Handler. This runs on the UI
             // thread through the timer.
@@ -429,23 +428,23 @@ namespace RapidDownloader {
                 }
 
                 // update the graph layout
-                FileListViewItem g;
+                FileListViewItem graphItem;
                 if (this.lstFileList.SelectedItems.Count > 0) {
-                    g = this.lstFileList.SelectedItems[0] as FileListViewItem;
+                    graphItem = this.lstFileList.SelectedItems[0] as FileListViewItem;
                 } else {
-                    FileListViewItemCollection ItemLis = new FileListViewItemCollection(this.lstFileList);
-                    g = ItemLis.GetPackageListViewItem(null);
+                    FileListViewItemCollection itemList = new FileListViewItemCollection(this.lstFileList);
+                    graphItem = itemList.GetPackageListViewItem(null);
                 }
 
                 // Only the tab that is visible is updated.
                 if (tabDownloadDetails.SelectedTab == tabProgress) {
-                    this.prgProgress.Data = g.GraphData;
+                    this.prgProgress.Data = graphItem.GraphData;
                     // GraphData[0] is shown as the current speed. If there is no data yet, it
                     // shows 0.
-                    this.prgProgress.CurrentValue = g.GetFormattedSize((g.GraphData.Count > 0) ? (long)g.GraphData[0] : 0) + "/s";
+                    this.prgProgress.CurrentValue = graphItem.GetFormattedSize((graphItem.GraphData.Count > 0) ? (long)graphItem.GraphData[0] : 0) + "/s";
                     this.prgProgress.UpdateGraph(_IsDownloading);
                 } else if (tabDownloadDetails.SelectedTab == tabInfo) {
-                    this.dwnInfo.FileItem = g;
+                    this.dwnInfo.FileItem = graphItem;
                     this.dwnInfo.Refresh();
                 }
             }

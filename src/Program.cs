@@ -25,8 +25,8 @@ namespace RapidDownloader
             // ProgressGraph.dll must sit beside the executable before any form that uses it loads,
             // so it is written out from the embedded resource on first run and left alone when
             // already present.
-            string appasm = Directory.GetParent(Application.ExecutablePath) + "\\ProgressGraph.dll";
-            if (!File.Exists(appasm))
+            string assemblyPath = Directory.GetParent(Application.ExecutablePath) + "\\ProgressGraph.dll";
+            if (!File.Exists(assemblyPath))
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 using (Stream manifestStream = assembly.GetManifestResourceStream("RapidDownloader.Resources.ProgressGraph.dll"))
@@ -35,7 +35,7 @@ namespace RapidDownloader
                     // One Read call is relied on to fill the whole buffer; the resource stream length
                     // sizes it.
                     manifestStream.Read(data, 0, data.Length);
-                    File.WriteAllBytes(appasm, data);
+                    File.WriteAllBytes(assemblyPath, data);
                 }
             }
         }

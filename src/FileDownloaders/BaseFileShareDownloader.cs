@@ -110,8 +110,8 @@ namespace RapidDownloader.FileDownloaders
         {
             if (exc is DownloaderException)
             {
-                DownloaderException lrex = exc as DownloaderException;
-                switch (lrex.Status)
+                DownloaderException downloaderException = exc as DownloaderException;
+                switch (downloaderException.Status)
                 {
                     case LinkStatus.PluginDefect:
                         DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.PluginDefect;
@@ -123,7 +123,7 @@ namespace RapidDownloader.FileDownloaders
                         break;
                     case LinkStatus.Custom:
                         DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Failed;
-                        _lastError = lrex.Message;
+                        _lastError = downloaderException.Message;
                         break;
                 }
             }
@@ -197,8 +197,8 @@ namespace RapidDownloader.FileDownloaders
         [STAThread]
         protected override void DownloadThread()
         {
-            bool downloadticketSuccess=true;
-            while(downloadticketSuccess)
+            bool ticketPending=true;
+            while(ticketPending)
             {
                 try
                 {
@@ -223,7 +223,7 @@ namespace RapidDownloader.FileDownloaders
 
                     if (DownloadStatus == RapidDownloader.FileDownloaders.DownloadStatus.WaitingToken)
                     {
-                        downloadticketSuccess = false;
+                        ticketPending = false;
                     }
                 }
                 else if (DownloadStatus == RapidDownloader.FileDownloaders.DownloadStatus.PluginDefect ||

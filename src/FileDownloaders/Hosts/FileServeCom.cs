@@ -44,9 +44,9 @@ namespace RapidDownloader.FileDownloaders.Hosts
             {
                 FileName = mt.Groups[1].Value;
                 FileSize = FileSizeStringToBytes(mt.Groups[2].Value);
-                string result1 = mt.Groups[3].Value;
+                string availability = mt.Groups[3].Value;
                 // A "Not available" row sets NotFound.
-                if (result1 == "Available")
+                if (availability == "Available")
                 {
                     DownloadStatus = RapidDownloader.FileDownloaders.DownloadStatus.Verified;
                 }
@@ -69,11 +69,11 @@ namespace RapidDownloader.FileDownloaders.Hosts
 
             // Sets the locale to English so the English messages matched below appear.
             var result = Browser.PostPage(FileUrl, "locale=en-us");
-            var result1 = Browser.PostPage(FileUrl, "checkDownload=check");
+            var checkResult = Browser.PostPage(FileUrl, "checkDownload=check");
 
 
 
-            if (result1.Contains("\"fail\":\"timeLimit\""))
+            if (checkResult.Contains("\"fail\":\"timeLimit\""))
             {
                 result = Browser.PostPage(FileUrl, "checkDownload=showError&errorType=timeLimit");
                 

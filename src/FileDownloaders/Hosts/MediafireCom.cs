@@ -34,15 +34,15 @@ namespace RapidDownloader.FileDownloaders.Hosts
         {
             string result = HttpHelper.GetResponseAsString(FileUrl, 20000);
 
-            Hashtable FolderItems = HttpHelper.ParseHiddenHtmlFields(result);
+            Hashtable hiddenFields = HttpHelper.ParseHiddenHtmlFields(result);
             // File size and name come from hidden form fields; if either one is missing, the file
             // counts as not found.
-            if (FolderItems[@"sharedtabsfileinfo1-fs"] != null
-                && FolderItems[@"sharedtabsfileinfo1-fn"] != null)
+            if (hiddenFields[@"sharedtabsfileinfo1-fs"] != null
+                && hiddenFields[@"sharedtabsfileinfo1-fn"] != null)
             {
-                String FileSizeStr = (String)FolderItems[@"sharedtabsfileinfo1-fs"];
+                String FileSizeStr = (String)hiddenFields[@"sharedtabsfileinfo1-fs"];
                 _fileSize = FileSizeStringToBytes(FileSizeStr);
-                FileName = (string)FolderItems[@"sharedtabsfileinfo1-fn"];
+                FileName = (string)hiddenFields[@"sharedtabsfileinfo1-fn"];
                 DownloadStatus = FileDownloaders.DownloadStatus.Verified;
             }
             else
@@ -73,7 +73,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
                 for (int i = 0; i < webBrowserEnv.HtmlDocument.Links.Count; i++)
                 {
                     string link = webBrowserEnv.HtmlDocument.Links[i].OuterHtml.ToLower();
-                    HtmlElement element = (HtmlElement)webBrowserEnv.HtmlDocument.Links[i];
+                    HtmlElement element = webBrowserEnv.HtmlDocument.Links[i];
 
                     if (link.Contains("start download"))
                     {

@@ -274,13 +274,12 @@ namespace RapidDownloader.FileDownloaders
                     _localFileStream.Write(buffer, 0, realRead);
                     RecievedSize += realRead;
                     tempSize += realRead;
-                    var nowtime = DateTime.Now;
-                    var timespan = nowtime - dt;
+                    var timespan = DateTime.Now - dt;
                     // Speed is sampled roughly once per second. For example, 300000 bytes in 1200
                     // ms gives 250000 B/s. The value shown is the mean of the last few samples.
                     if (timespan.TotalMilliseconds > 1000)
                     {
-                        long lastSpeed = (long)((double)tempSize / timespan.TotalMilliseconds * 1000.0);
+                        long lastSpeed = (long)(tempSize / timespan.TotalMilliseconds * 1000.0);
                         if (lastsizes.Count > 5)
                         {
                             lastsizes.Dequeue();

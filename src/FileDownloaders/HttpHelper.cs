@@ -14,17 +14,15 @@ namespace RapidDownloader.FileDownloaders
         /// </summary>
         public static HttpWebResponse GetResponse(string sourceUrl, int timeOut, out string responseString)
         {
-            string responseStr = "";
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(sourceUrl);
             webRequest.Timeout = timeOut;
 
             HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
             using (StreamReader sr = new StreamReader(webResponse.GetResponseStream(), Encoding.UTF8))
             {
-                responseStr = sr.ReadToEnd();
+                responseString = sr.ReadToEnd();
             }
             webResponse.Close();
-            responseString = responseStr;
             return webResponse;
         }
 

@@ -35,7 +35,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
                 FileName = ParseRegExp(result, "<meta name=\"title\" content=\"(.*?)\"", 1);
 
 
-            string FileSizeStr = ParseRegExp(result, "<span title=\"Size: (.*?)\">", 1); ;
+            string FileSizeStr = ParseRegExp(result, "<span title=\"Size: (.*?)\">", 1);
 
             if (!String.IsNullOrEmpty(FileName) && !String.IsNullOrEmpty(FileSizeStr))
             {

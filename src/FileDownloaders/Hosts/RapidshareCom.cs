@@ -90,8 +90,7 @@ namespace RapidDownloader.FileDownloaders.Hosts
                 // seconds, in that order.
                 result = result.Remove(0, 3);
                 string[] resultArray = result.Split(',');
-                string verifiedFileUrl = "http://" + resultArray[0] + "/cgi-bin/rsapi.cgi?sub=download_v1&dlauth=" + resultArray[1] + "&bin=1&fileid=" + RapdishareFileID + "&filename=" + RapdishareFileName;
-                VerifiedFileUrl = verifiedFileUrl;
+                VerifiedFileUrl = "http://" + resultArray[0] + "/cgi-bin/rsapi.cgi?sub=download_v1&dlauth=" + resultArray[1] + "&bin=1&fileid=" + RapdishareFileID + "&filename=" + RapdishareFileName;
                 WaitSeconds = long.Parse(resultArray[2]);
                 DownloadStatus = FileDownloaders.DownloadStatus.WaitingToken;
                 NotifyUpdate("Wait for " + WaitSeconds + "seconds");

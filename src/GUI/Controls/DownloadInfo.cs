@@ -24,7 +24,7 @@ namespace RapidDownloader.GUI.Controls
             {
                 // Percent done, rounded down. A FileSize of 0 counts as 1 so nothing divides by
                 // zero. Example: 512 of 2048 bytes gives 25.
-                int progress = (int)(((double)FileItem.DownloadFile.RecievedSize / (double)(FileItem.DownloadFile.FileSize == 0 ? 1 : FileItem.DownloadFile.FileSize)) * 100);
+                int progress = (int)(((double)FileItem.DownloadFile.RecievedSize / (FileItem.DownloadFile.FileSize == 0 ? 1 : FileItem.DownloadFile.FileSize)) * 100);
 
                 lnkFileUrl.Text = FileItem.DownloadFile.FileUrl;
                 lblFileName.Text = FileItem.DownloadFile.FileName;

@@ -262,7 +262,6 @@ namespace RapidDownloader.GUI.Models
                 if (_fileDownloader == null)
                 {
                     //create a downloader according to host type
-                    string defaultDownloadFolder = Configuration.Globals.Configuration.DownloadFolder;
                     // FileHost is set as a side effect of this first access.
                     this.FileHost = FileShareHosts.GetFileShareHost(_downlodFile.FileUrl);
                     _fileDownloader = FileHost.GetFileDownloader(_downlodFile.FileUrl);
@@ -404,7 +403,7 @@ namespace RapidDownloader.GUI.Models
                 //if file is downloading, set it to pause first. The download process is prenotan type that we can not know 
                 //if it got successfully aborted or not when the application was closed.
                 if (file.DownloadStatus == DownloadStatus.Downloading) file.DownloadStatus = DownloadStatus.Pause;
-                else if ((int)file.DownloadStatus >= 2 && (int)file.DownloadStatus <= 7
+                else if (file.DownloadStatus >= DownloadStatus.Checking && file.DownloadStatus <= DownloadStatus.Downloading
                     || file.DownloadStatus == DownloadStatus.PluginDefect || file.DownloadStatus == DownloadStatus.Failed)
                 {
                     //if disabled, waiting, checking, pausing - set this to Verified so that it only checks for the file availibilty for download

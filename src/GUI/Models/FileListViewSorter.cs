@@ -36,8 +36,7 @@ namespace RapidDownloader.GUI.Models
             switch (SortColumn)
             {
                 case 2:
-                    var itemxSize = itemx.FileDownloader.FileSize;
-                    compareResult = itemxSize.CompareTo(itemy.FileDownloader.FileSize);
+                    compareResult = itemx.FileDownloader.FileSize.CompareTo(itemy.FileDownloader.FileSize);
                     break;
                 case 3:
                     compareResult = itemx.FileDownloader.RecievedSize.CompareTo(itemy.FileDownloader.RecievedSize);

@@ -59,9 +59,8 @@ namespace RapidDownloader.FileDownloaders
         {
             string responseString = "";
 
-            // postData must be plain ASCII, such as URL-encoded text. ContentLength takes the
-            // character count, but UTF-8 bytes are written.
-            webRequest.ContentLength = postData.Length;
+            // The length is the count of the UTF-8 bytes the body is written as.
+            webRequest.ContentLength = Encoding.UTF8.GetByteCount(postData);
             using (Stream webStream = webRequest.GetRequestStream())
             {
                 UTF8Encoding encoding = new UTF8Encoding();
@@ -87,7 +86,7 @@ namespace RapidDownloader.FileDownloaders
             webRequest.Timeout = timeOut;
             webRequest.Method = "POST";
             webRequest.ContentType = "application/x-www-form-urlencoded";
-            webRequest.ContentLength = postData.Length;
+            webRequest.ContentLength = Encoding.UTF8.GetByteCount(postData);
 
             using (Stream webStream = webRequest.GetRequestStream())
             {

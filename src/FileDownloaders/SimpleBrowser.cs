@@ -153,8 +153,8 @@ namespace RapidDownloader.FileDownloaders
             using (Stream requestContent = WebRequest.GetRequestStream())
             {
                 UTF8Encoding encoding = new UTF8Encoding();
-                byte[] array = encoding.GetBytes(postData);
-                requestContent.Write(array, 0, array.Length);
+                byte[] bytes = encoding.GetBytes(postData);
+                requestContent.Write(bytes, 0, bytes.Length);
             }
         }
 

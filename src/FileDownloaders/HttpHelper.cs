@@ -59,12 +59,12 @@ namespace RapidDownloader.FileDownloaders
         {
             string responseString = "";
 
+            UTF8Encoding encoding = new UTF8Encoding();
+            byte[] bytes = encoding.GetBytes(postData);
             // The length is the count of the UTF-8 bytes the body is written as.
-            webRequest.ContentLength = Encoding.UTF8.GetByteCount(postData);
+            webRequest.ContentLength = bytes.Length;
             using (Stream webStream = webRequest.GetRequestStream())
             {
-                UTF8Encoding encoding = new UTF8Encoding();
-                byte[] bytes = encoding.GetBytes(postData);
                 webStream.Write(bytes, 0, bytes.Length);
             }
 
@@ -86,12 +86,12 @@ namespace RapidDownloader.FileDownloaders
             webRequest.Timeout = timeOut;
             webRequest.Method = "POST";
             webRequest.ContentType = "application/x-www-form-urlencoded";
-            webRequest.ContentLength = Encoding.UTF8.GetByteCount(postData);
+            UTF8Encoding encoding = new UTF8Encoding();
+            byte[] bytes = encoding.GetBytes(postData);
+            webRequest.ContentLength = bytes.Length;
 
             using (Stream webStream = webRequest.GetRequestStream())
             {
-                UTF8Encoding encoding = new UTF8Encoding();
-                byte[] bytes = encoding.GetBytes(postData);
                 webStream.Write(bytes, 0, bytes.Length);
             }
 

@@ -147,13 +147,13 @@ namespace RapidDownloader.FileDownloaders
             CreateWebRequest(url);
             WebRequest.Method = "POST";
             WebRequest.ContentType = "application/x-www-form-urlencoded";
+            UTF8Encoding encoding = new UTF8Encoding();
+            byte[] bytes = encoding.GetBytes(postData);
             // The length is the count of the UTF-8 bytes the body is written as.
-            WebRequest.ContentLength = Encoding.UTF8.GetByteCount(postData);
+            WebRequest.ContentLength = bytes.Length;
 
             using (Stream requestContent = WebRequest.GetRequestStream())
             {
-                UTF8Encoding encoding = new UTF8Encoding();
-                byte[] bytes = encoding.GetBytes(postData);
                 requestContent.Write(bytes, 0, bytes.Length);
             }
         }

@@ -81,29 +81,7 @@ namespace RapidDownloader.FileDownloaders
 
         public static string PostData(string sourceUrl, string postData, int timeOut)
         {
-            string responseString = "";
-            HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(sourceUrl);
-            webRequest.Timeout = timeOut;
-            webRequest.Method = "POST";
-            webRequest.ContentType = "application/x-www-form-urlencoded";
-            UTF8Encoding encoding = new UTF8Encoding();
-            byte[] bytes = encoding.GetBytes(postData);
-            webRequest.ContentLength = bytes.Length;
-
-            using (Stream webStream = webRequest.GetRequestStream())
-            {
-                webStream.Write(bytes, 0, bytes.Length);
-            }
-
-            using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse())
-            {
-                using (StreamReader sr = new StreamReader(webResponse.GetResponseStream(), Encoding.UTF8))
-                {
-                    responseString = sr.ReadToEnd();
-                }
-                webResponse.Close();
-                return responseString;
-            }
+            return PostData(GetHttpPostWebRequest(sourceUrl, timeOut), postData);
         }
 
         /// <summary>
